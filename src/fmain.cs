@@ -1005,9 +1005,12 @@ namespace MachineMaintaindll
                     }
                 }
             }
+            // As in ShowMaintainItem, the explicit call sets sResult and the colours even where
+            // setting Checked does not raise CheckStateChanged (Mono).
             for (iInd = 0; iInd <= tControlAdd.Length - 1; iInd++)
             {
                 Setup_CheckedState(sText, tControlAdd[iInd].chkbResult);
+                CheckBoxResult_CheckStateChanged(tControlAdd[iInd].chkbResult, EventArgs.Empty);
             }
         }
 
