@@ -66,8 +66,9 @@ INSERT INTO DALSADEX.G_MACHINE_MT_ITEM (REC_ID,ITEM_RECID,ITEM_VALUE,ITEM_RESULT
 
         public void Dispose()
         {
-            Form.Close();
-            Form.Dispose();
+            // Hidden, not disposed: Mono reuses the window handles of disposed forms and may
+            // hand a late message for the old form to the next one.
+            Form.Hide();
         }
 
         public static DataTable Sql(string sSQL)
@@ -157,7 +158,7 @@ INSERT INTO DALSADEX.G_MACHINE_MT_ITEM (REC_ID,ITEM_RECID,ITEM_VALUE,ITEM_RESULT
         }
 
         /// <summary>Loads a machine's record by cycle name and plan date, and presses Start.</summary>
-        public void Load(string sWo, string sMachine, string sCycle, string sPlanDate)
+        public void Load(string sWo, string sMachine, string sCycle, string sPlanDate, bool bStart = true)
         {
             Assert.Empty(EnterMachine(sWo, sMachine));
             ComboBox combCycle = Ctl<ComboBox>("combCycle"), combPlanDate = Ctl<ComboBox>("combPlanDate");
@@ -165,7 +166,7 @@ INSERT INTO DALSADEX.G_MACHINE_MT_ITEM (REC_ID,ITEM_RECID,ITEM_VALUE,ITEM_RESULT
                 combCycle.SelectedIndex = combCycle.Items.IndexOf(sCycle);
             if (combPlanDate.Text != sPlanDate)
                 combPlanDate.SelectedIndex = combPlanDate.Items.IndexOf(sPlanDate);
-            if (Ctl<Button>("btnStart").Enabled)
+            if (bStart && Ctl<Button>("btnStart").Enabled)
                 Click(Ctl<Button>("btnStart"));
         }
 
