@@ -95,11 +95,13 @@ namespace DalsadexClass
         /// Adapts the Oracle forms of the module's SQL: "a.x = b.y(+)" outer joins in a comma
         /// FROM list, a trailing "AND ROWNUM = 1" and "Delete TABLE where".
         /// </summary>
+        const string OuterJoin = @"\s+and\s+([\w.]+)\s*=\s*(\w+)\.(\w+)\s*\(\+\)";
+
         public static string ToPostgres(string sSQL)
         {
             sSQL = Regex.Replace(sSQL, @"^\s*Delete\s+(?!from\b)", "Delete from ", RegexOptions.IgnoreCase);
             sSQL = Regex.Replace(sSQL, @"\s+and\s+rownum\s*=\s*1\s*$", " LIMIT 1", RegexOptions.IgnoreCase);
-            MatchCollection mOuter = Regex.Matches(sSQL, @"\s+and\s+([\w.]+)\s*=\s*(\w+)\.(\w+)\s*\(\+\)", RegexOptions.IgnoreCase);
+            MatchCollection mOuter = Regex.Matches(sSQL, OuterJoin, RegexOptions.IgnoreCase);
             if (mOuter.Count == 0)
                 return sSQL;
             Match mFrom = Regex.Match(sSQL, @"\bfrom\b(.*?)\bwhere\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -113,7 +115,7 @@ namespace DalsadexClass
             }
             string sFrom = string.Join(" CROSS JOIN ", lTables.ConvertAll(t => t.Trim())) + sJoins + " ";
             sSQL = sSQL.Substring(0, mFrom.Groups[1].Index) + " " + sFrom + sSQL.Substring(mFrom.Groups[1].Index + mFrom.Groups[1].Length);
-            return Regex.Replace(sSQL, @"\s+and\s+([\w.]+)\s*=\s*(\w+)\.(\w+)\s*\(\+\)", " ", RegexOptions.IgnoreCase);
+            return Regex.Replace(sSQL, OuterJoin, " ", RegexOptions.IgnoreCase);
         }
     }
 }
