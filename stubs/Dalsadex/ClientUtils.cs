@@ -91,12 +91,12 @@ namespace DalsadexClass
             return ExecuteSQL("CALL " + sProcName + "(" + string.Join(",", lNames) + ")", Params);
         }
 
+        const string OuterJoin = @"\s+and\s+([\w.]+)\s*=\s*(\w+)\.(\w+)\s*\(\+\)";
+
         /// <summary>
         /// Adapts the Oracle forms of the module's SQL: "a.x = b.y(+)" outer joins in a comma
         /// FROM list, a trailing "AND ROWNUM = 1" and "Delete TABLE where".
         /// </summary>
-        const string OuterJoin = @"\s+and\s+([\w.]+)\s*=\s*(\w+)\.(\w+)\s*\(\+\)";
-
         public static string ToPostgres(string sSQL)
         {
             sSQL = Regex.Replace(sSQL, @"^\s*Delete\s+(?!from\b)", "Delete from ", RegexOptions.IgnoreCase);
