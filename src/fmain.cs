@@ -267,8 +267,9 @@ namespace MachineMaintaindll
                 combCycle.SelectedIndex = 0;
 
             // Start is run right away, so the item controls are unlocked as soon as a machine
-            // loads.
-            btnStart_Click(sender, EventArgs.Empty);
+            // loads, unless the record's status has disabled Start (Complete or Approve).
+            if (btnStart.Enabled)
+                btnStart_Click(sender, EventArgs.Empty);
         }
 
         private void combCycle_SelectedIndexChanged(object sender, EventArgs e)

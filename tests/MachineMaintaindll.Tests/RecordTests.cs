@@ -23,12 +23,13 @@ namespace MachineMaintaindll.Tests
                 Assert.Empty(ui.EnterMachine("W1", "M2"));
                 Assert.Equal("OwnPlan", ui.Ctl<Label>("LabPlanName").Text);
                 Assert.Equal("Daily", ui.Ctl<ComboBox>("combCycle").Text);
-                Assert.True(ui.Ctl<Button>("btnSave").Enabled);
+                Assert.False(ui.Ctl<Button>("btnSave").Enabled || ui.Ctl<Button>("btnFinish").Enabled);
 
                 Assert.Empty(ui.EnterMachine("W1", "M4"));
                 Assert.Equal(new[] { "No type", "", "N/A" }, new[] { "LabMachineName", "LabMachineType", "LabPlanName" }.Select(s => ui.Ctl<Label>(s).Text));
                 Assert.Equal("Exceptional", ui.Ctl<ComboBox>("combCycle").Text);
                 Assert.Equal("B-b", ui.Item(0).lablItemName.Text);
+                Assert.True(ui.Ctl<Button>("btnSave").Enabled);
             }
         }
 
