@@ -708,6 +708,7 @@ namespace MachineMaintaindll
             //0:New1:Pending 2為Complete等待審核 3為運作中 4為Approve
             //========================================
             if (combCycle.SelectedIndex == -1) return;
+            if (combPlanDate.SelectedIndex == -1) return;
             if (String.IsNullOrEmpty(editWo.Text)) return;
             if (String.IsNullOrEmpty(editMachineCode.Text)) return;
             if (tMaintainData.g_sMachineID == "0")

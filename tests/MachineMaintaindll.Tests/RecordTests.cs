@@ -280,6 +280,11 @@ namespace MachineMaintaindll.Tests
         {
             using (Ui ui = new Ui())
             {
+                ui.EnterMachine("W1", "M1");
+                ui.Ctl<ComboBox>("combCycle").SelectedIndex = 0;
+                Assert.Empty(Ui.Dialogs(() => Ui.Click(ui.Ctl<Button>("btnApprove")), Ui.Yes, Ui.OK));
+                Assert.Equal("3", Ui.Value("select CURRENT_STATUS_ID from DALSADEX.G_MACHINE_STATUS where MACHINE_ID = 1"));
+
                 ui.Load("W1", "M2", "Daily", "2026/12/14");
                 ui.Form.tMaintainData.g_sStatus = "4";
                 Assert.Equal("Had Approved", Ui.Dialogs(() => Ui.Click(ui.Ctl<Button>("btnApprove")), Ui.OK).Single());
