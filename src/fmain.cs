@@ -536,7 +536,9 @@ namespace MachineMaintaindll
 
                 if (String.IsNullOrEmpty(tControlAdd[iTag - 1].editTestValue.Text))
                     return;
-                dValue =  decimal.Parse(tControlAdd[iTag - 1].editTestValue.Text);
+                // A value that is not a number (two points, a point alone) is left without a result.
+                if (!decimal.TryParse(tControlAdd[iTag - 1].editTestValue.Text, out dValue))
+                    return;
                 // The limit text is built as LCL + "-" + UCL. Example: "1.5-3.0" gives LCL 1.5 and
                 // UCL 3.0; a value of 3.2 is NG, 2.0 is OK. An empty side is skipped, so "-3.0"
                 // checks only the upper limit.

@@ -136,6 +136,7 @@ namespace MachineMaintaindll.Tests
                 Assert.Equal("\0.\b5", new string(new[] { 'x', '.', '\b', '5' }.Select(c => Ui.Key(editA, c)).ToArray()));
 
                 Func<int, string, string> Judge = (i, s) => { Ui.Type(ui.Item(i).editTestValue, s); return ui.Item(i).sResult; };
+                Assert.Equal(new[] { "", "" }, new[] { Judge(0, "1.2.3"), Judge(0, ".") });
                 Assert.Equal("NG", Judge(0, "3.2"));
                 Assert.Equal(Color.Red.ToArgb(), ui.Item(0).lablItemName.ForeColor.ToArgb());
                 Assert.Same(ui.Item(2).editTestValue, ui.Form.ActiveControl);
