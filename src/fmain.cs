@@ -1094,6 +1094,8 @@ namespace MachineMaintaindll
             TitleLabel.Text = DalsadexCommon.SetLanguage(sTitle);
             TitleLabel.ForeColor = Color.Blue;
             TitleLabel.Font = f;
+            // The bold font is the label's own; it goes when ClearMaintainItem disposes the label.
+            TitleLabel.Disposed += delegate { f.Dispose(); };
             TitleLabel.TextAlign = ContentAlignment.TopLeft; ;
             tableLayout.Controls.Add(TitleLabel);
         }
@@ -1359,12 +1361,15 @@ namespace MachineMaintaindll
 
         }
         /// <summary>
-        /// Removes all item controls and leaves tControlAdd as an empty array, not null, so later
-        /// loops simply do nothing.
+        /// Removes and disposes all item controls and leaves tControlAdd as an empty array, not
+        /// null, so later loops simply do nothing.
         /// </summary>
         void ClearMaintainItem()
         {
+            Control[] aItemControls = tableLayout.Controls.Cast<Control>().ToArray();
             tableLayout.Controls.Clear();
+            foreach (Control ctlItem in aItemControls)
+                ctlItem.Dispose();
             tableLayout.RowStyles.Clear();
             tableLayout.RowCount = 1;
             if (tControlAdd != null)

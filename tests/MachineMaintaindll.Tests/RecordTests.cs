@@ -95,12 +95,14 @@ namespace MachineMaintaindll.Tests
                 Assert.Equal(8 * 5, ui.Ctl<TableLayoutPanel>("tableLayout").Controls.Count);
                 Assert.Equal(new[] { "A-a", "B-b", "C-c", "D-d" }, ui.Form.tControlAdd.Select(t => t.lablItemName.Text));
                 Assert.Equal(new[] { "1.5-3.0", "-", "-60", "5-" }, ui.Form.tControlAdd.Select(t => t.editLimit.Text));
+                Control[] aOld = { ui.Ctl<TableLayoutPanel>("tableLayout").Controls[0], ui.Item(0).editTestValue };
                 Assert.True(ui.Ctl<Button>("btnStart").Enabled);
                 Assert.False(ui.Ctl<Button>("btnSave").Enabled || ui.Ctl<Button>("btnApprove").Enabled);
 
                 ui.Load("W1", "M1", "Exceptional", "2026/12/15", false);
                 Assert.Equal("D-d", ui.Item(0).lablItemName.Text);
                 Assert.Single(ui.Form.tControlAdd);
+                Assert.All(aOld, c => Assert.True(c.IsDisposed));
 
                 ui.Load("W1", "M2", "Daily", "2026/12/14", false);
                 Assert.Equal("Complete", ui.Ctl<Label>("LabStatusName").Text);
