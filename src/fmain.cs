@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Data.OracleClient;
 using DalsadexClass;
@@ -541,8 +542,12 @@ namespace MachineMaintaindll
                     return;
                 // The limit text is built as LCL + "-" + UCL. Example: "1.5-3.0" gives LCL 1.5 and
                 // UCL 3.0; a value of 3.2 is NG, 2.0 is OK. An empty side is skipped, so "-3.0"
-                // checks only the upper limit.
-                sLimit = tControlAdd[iTag - 1].editLimit.Text.Split('-');
+                // checks only the upper limit. The separator is the '-' after the LCL's last digit,
+                // or the first character when LCL is empty, so "-5--1" gives LCL -5 and UCL -1.
+                string sLimitText = tControlAdd[iTag - 1].editLimit.Text;
+                Match mSeparator = Regex.Match(sLimitText, @"(?<=\d)-");
+                int iSeparator = mSeparator.Success ? mSeparator.Index : 0;
+                sLimit = new string[] { sLimitText.Substring(0, iSeparator), sLimitText.Substring(iSeparator + 1) };
                 if (!String.IsNullOrEmpty(sLimit[1].ToString().Trim()))
                 {
                     dUCL = decimal.Parse(sLimit[1].ToString().Trim());
