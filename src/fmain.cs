@@ -1241,7 +1241,7 @@ namespace MachineMaintaindll
 
                         //ItemName
                         labItemName = new Label();
-                        labIndex.AutoEllipsis = true;
+                        labItemName.AutoEllipsis = true;
                         labItemName.AutoSize = false;
                         labItemName.Dock = DockStyle.Fill;
                         labItemName.Text = dsTemp.Tables[0].Rows[iInd]["ITEM_NAME"].ToString() + "-"
@@ -1251,7 +1251,7 @@ namespace MachineMaintaindll
 
                         //ModeName
                         labModeName = new Label();
-                        labIndex.AutoEllipsis = true;
+                        labModeName.AutoEllipsis = true;
                         labModeName.AutoSize = false;
                         labModeName.Dock = DockStyle.Fill;
                         labModeName.Text = dsTemp.Tables[0].Rows[iInd]["MT_MODE_NAME"].ToString();
