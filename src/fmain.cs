@@ -451,22 +451,20 @@ namespace MachineMaintaindll
                 iTag = Convert.ToInt32((sender as CheckBox).Tag.ToString());
 
                 sResult = "";
-                CheckState a = tControlAdd[iTag - 1].chkbResult.CheckState;
+                CheckState csResult = tControlAdd[iTag - 1].chkbResult.CheckState;
+                if (csResult == CheckState.Checked)
                 {
-                    if (a == CheckState.Checked)
-                    {
-                        tControlAdd[iTag - 1].chkbResult.ImageIndex = 0;
-                        sResult = "OK";
-                    }
-                    else if (a == CheckState.Indeterminate)
-                    {
-                        tControlAdd[iTag - 1].chkbResult.ImageIndex = 1;
-                        sResult = "NG";
-                    }
-                    else if (a == CheckState.Unchecked)
-                    {
-                        tControlAdd[iTag - 1].chkbResult.ImageIndex = 2;
-                    }
+                    tControlAdd[iTag - 1].chkbResult.ImageIndex = 0;
+                    sResult = "OK";
+                }
+                else if (csResult == CheckState.Indeterminate)
+                {
+                    tControlAdd[iTag - 1].chkbResult.ImageIndex = 1;
+                    sResult = "NG";
+                }
+                else if (csResult == CheckState.Unchecked)
+                {
+                    tControlAdd[iTag - 1].chkbResult.ImageIndex = 2;
                 }
 
                 // Unchecked leaves sResult empty, which the checks before save and finish treat as
