@@ -599,13 +599,12 @@ namespace MachineMaintaindll
             {
                 // Entering a box painted it yellow; leaving repaints white, then reapplies the
                 // result colours so an NG value turns red again.
-                string sTestValue = (sender as TextBox).Text.Trim();
                 (sender as TextBox).BackColor = Color.FromName("White");
                 (sender as TextBox).ForeColor = Color.FromName("Black");
 
-                int tTag;
-                tTag = Convert.ToInt32((sender as TextBox).Tag.ToString());
-                CheckBoxResult_CheckStateChanged(tControlAdd[tTag - 1].chkbResult, EventArgs.Empty);
+                int iTag;
+                iTag = Convert.ToInt32((sender as TextBox).Tag.ToString());
+                CheckBoxResult_CheckStateChanged(tControlAdd[iTag - 1].chkbResult, EventArgs.Empty);
             }
         }
         public void ButtonRemarkClick(object sender, EventArgs e)
