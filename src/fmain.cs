@@ -546,9 +546,9 @@ namespace MachineMaintaindll
                 Match mSeparator = Regex.Match(sLimitText, @"(?<=\d)-");
                 int iSeparator = mSeparator.Success ? mSeparator.Index : 0;
                 sLimit = new string[] { sLimitText.Substring(0, iSeparator), sLimitText.Substring(iSeparator + 1) };
-                if (!String.IsNullOrEmpty(sLimit[1].ToString().Trim()))
+                if (!String.IsNullOrEmpty(sLimit[1].Trim()))
                 {
-                    dUCL = decimal.Parse(sLimit[1].ToString().Trim());
+                    dUCL = decimal.Parse(sLimit[1].Trim());
                     if (dValue > dUCL)
                         tControlAdd[iTag - 1].chkbResult.CheckState = CheckState.Indeterminate;
                     else
@@ -558,9 +558,9 @@ namespace MachineMaintaindll
                 // an NG from the upper check is never overwritten by OK.
                 if (tControlAdd[iTag - 1].chkbResult.CheckState != CheckState.Indeterminate)
                 {
-                    if (!String.IsNullOrEmpty(sLimit[0].ToString().Trim()))
+                    if (!String.IsNullOrEmpty(sLimit[0].Trim()))
                     {
-                        dLCL = decimal.Parse(sLimit[0].ToString().Trim());
+                        dLCL = decimal.Parse(sLimit[0].Trim());
                         if (dValue < dLCL)
                             tControlAdd[iTag - 1].chkbResult.CheckState = CheckState.Indeterminate;
                         else
