@@ -1111,7 +1111,7 @@ namespace MachineMaintaindll
             CheckBox chkbResult;
             Button btnItemRemark;
             RichTextBox MemoRemark;
-            Boolean bItemNoStatus;
+            Boolean bRecordHasItems;
             try
             {
                 tableLayout.SuspendLayout();
@@ -1129,7 +1129,7 @@ namespace MachineMaintaindll
                 // shift.
                 ShowTitle("");
 
-                bItemNoStatus = true;
+                bRecordHasItems = true;
                 sSQL = "select a.*,b.*,c.mt_mode_name "
                      + " from dalsadex.g_machine_mt_item a "
                      + "     ,dalsadex.sys_machine_mt_item b "
@@ -1145,11 +1145,11 @@ namespace MachineMaintaindll
                 //=====
                 if (dsTemp.Tables[0].Rows.Count > 0)
                 {
-                    bItemNoStatus = true;
+                    bRecordHasItems = true;
                 }
                 else
                 {
-                    bItemNoStatus = false;
+                    bRecordHasItems = false;
                     object[][] ParamsItem;
                     // Normal cycles take their items from the machine type's cycle; the
                     // exceptional cycle takes them from the items listed against this record.
@@ -1211,8 +1211,8 @@ namespace MachineMaintaindll
                     sRemark = "";
                     for (iInd = 0; iInd <= iCount - 1; iInd++)
                     {
-                        int iMetric = iInd + 1;
-                        if (bItemNoStatus == true)
+                        int iItemNo = iInd + 1;
+                        if (bRecordHasItems == true)
                         {
                             sValue = dsTemp.Tables[0].Rows[iInd]["ITEM_VALUE"].ToString();
                             sResult = dsTemp.Tables[0].Rows[iInd]["ITEM_RESULT"].ToString();
@@ -1232,7 +1232,7 @@ namespace MachineMaintaindll
                         labIndex = new Label();
                         labIndex.AutoSize = false;
                         labIndex.Dock = DockStyle.Fill;
-                        labIndex.Text = iMetric.ToString();
+                        labIndex.Text = iItemNo.ToString();
                         labIndex.TextAlign = ContentAlignment.TopCenter;
                         tableLayout.Controls.Add(labIndex);
 
@@ -1261,7 +1261,7 @@ namespace MachineMaintaindll
                             editTestValue.Text = sValue;
                             // Tags are 1-based item numbers; every handler reads the tag back and
                             // subtracts 1 to index tControlAdd.
-                            editTestValue.Tag = iMetric.ToString();
+                            editTestValue.Tag = iItemNo.ToString();
                             editTestValue.Dock = DockStyle.Fill;
                             editTestValue.BackColor = Color.White;
                             editTestValue.Leave += new EventHandler(EditTestValueOnExit);
@@ -1289,7 +1289,7 @@ namespace MachineMaintaindll
                         // Unchecked is no result yet.
                         chkbResult.ThreeState = true;
                         chkbResult.Appearance = Appearance.Button;
-                        chkbResult.Tag = iMetric.ToString();
+                        chkbResult.Tag = iItemNo.ToString();
                         chkbResult.BackColor = Color.White;
                         chkbResult.ImageList = this.imageList1;
                         chkbResult.ImageIndex = 0;
@@ -1316,7 +1316,7 @@ namespace MachineMaintaindll
                         //Remark
                         MemoRemark = new RichTextBox();
                         MemoRemark.Text = sRemark;
-                        MemoRemark.Tag = iMetric.ToString();
+                        MemoRemark.Tag = iItemNo.ToString();
                         MemoRemark.TabStop = false;
                         MemoRemark.ReadOnly = true;
                         MemoRemark.WordWrap = false;
@@ -1331,7 +1331,7 @@ namespace MachineMaintaindll
                         btnItemRemark.Height = 30;
                         btnItemRemark.Width = 35;
                         btnItemRemark.Text = "";
-                        btnItemRemark.Tag = iMetric.ToString();
+                        btnItemRemark.Tag = iItemNo.ToString();
                         btnItemRemark.ImageList = this.imageList1;
                         btnItemRemark.Click += new EventHandler(ButtonRemarkClick);
                         tableLayout.Controls.Add(btnItemRemark);
