@@ -810,10 +810,10 @@ namespace MachineMaintaindll
                          ,new object[] { ParameterDirection.Output,OracleType.VarChar,"TRES",""} 
                           };
                         dsTemp = ClientUtils.ExecuteProc("DALSADEX.SJ_MACHINE_CHG_STATUS", Parameters);
-                        sSQL = dsTemp.Tables[0].Rows[0]["TRES"].ToString();
-                        if (sSQL != "OK")
+                        string sRes = dsTemp.Tables[0].Rows[0]["TRES"].ToString();
+                        if (sRes != "OK")
                         {
-                            DalsadexCommon.Show_Message(sSQL, 0);
+                            DalsadexCommon.Show_Message(sRes, 0);
                             // The procedure's message is shown and nothing else is changed.
                             return;
                         }
