@@ -782,13 +782,13 @@ namespace MachineMaintaindll
                 objDataSet = ClientUtils.ExecuteSQL(sSQL, ParamsMachine);
                 if (objDataSet.Tables[0].Rows.Count > 0)
                 {
-                    String sStatusID;
+                    String sReasonID;
                     String sNextStatusID;
 
                     // The next machine status is "0", and the reason passed is the first reason
                     // configured for that status, or "0" when none exists.
                     sNextStatusID = "0";
-                    sStatusID = "0";
+                    sReasonID = "0";
                     sSQL = " Select Reason_id from dalsadex.SYS_MACHINE_status_reason "
                          + " where status_id = :STATUS_ID "
                          + " and rownum = 1 ";
@@ -797,14 +797,14 @@ namespace MachineMaintaindll
                     };
                     dsTemp = ClientUtils.ExecuteSQL(sSQL, ParamsReason);
                     if (dsTemp.Tables[0].Rows.Count > 0)
-                        sStatusID = dsTemp.Tables[0].Rows[0]["Reason_id"].ToString();
+                        sReasonID = dsTemp.Tables[0].Rows[0]["Reason_id"].ToString();
                     try
                     {
                         object[][] Parameters ={
                               new object[] { ParameterDirection.Input ,OracleType.VarChar,"TMACHINEID",tMaintainData.g_sMachineID} 
                          ,new object[] { ParameterDirection.Input ,OracleType.VarChar,"TNEXT_STATUSID",sNextStatusID} 
                          ,new object[] { ParameterDirection.Input ,OracleType.VarChar,"TEMPID",g_sUserID} 
-                         ,new object[] { ParameterDirection.Input ,OracleType.VarChar,"TREASONID",sStatusID} 
+                         ,new object[] { ParameterDirection.Input ,OracleType.VarChar,"TREASONID",sReasonID} 
                          ,new object[] { ParameterDirection.Input ,OracleType.VarChar,"TMEMO","" } 
                          ,new object[] { ParameterDirection.Input ,OracleType.DateTime,"TNOW",dSysDate } 
                          ,new object[] { ParameterDirection.Output,OracleType.VarChar,"TRES",""} 
