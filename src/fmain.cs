@@ -726,7 +726,7 @@ namespace MachineMaintaindll
 
 
             string sStatus, sGetStatus;
-            string sNow;
+            string sSeqID;
             DateTime dSysDate;
             DataSet objDataSet;
 
@@ -831,7 +831,7 @@ namespace MachineMaintaindll
                 dSysDate = ClientUtils.GetSysDate();
                 // SEQID is the server time as 12 digits (yyMMddHHmmss) followed by the record id,
                 // shared by the status row and all its item rows.
-                sNow = dSysDate.ToString("yyMMddHHmmss") + tMaintainData.g_sRecID;
+                sSeqID = dSysDate.ToString("yyMMddHHmmss") + tMaintainData.g_sRecID;
                 string sRemark = memoRemark.Text.Trim();
                 sSQL = " UPDATE DALSADEX.G_MACHINE_MT_STATUS "
                      + " SET MT_STATUS = :MT_STATUS "
@@ -845,7 +845,7 @@ namespace MachineMaintaindll
                     ,new object[] { ParameterDirection.Input,OracleType.VarChar,"MT_REMARK",sRemark }
                     ,new object[] { ParameterDirection.Input,OracleType.VarChar,"UPDATE_USERID",g_sUserID}
                     ,new object[] { ParameterDirection.Input,OracleType.DateTime,"UPDATE_TIME",dSysDate}
-                    ,new object[] { ParameterDirection.Input,OracleType.VarChar,"SEQID",sNow}
+                    ,new object[] { ParameterDirection.Input,OracleType.VarChar,"SEQID",sSeqID}
                     ,new object[] { ParameterDirection.Input,OracleType.VarChar,"REC_ID",tMaintainData.g_sRecID}
                 } ;
                 dsTemp = ClientUtils.ExecuteSQL(sSQL, Parameters2);
@@ -887,7 +887,7 @@ namespace MachineMaintaindll
                         ,new object[] { ParameterDirection.Input,OracleType.VarChar,"MT_REMARK",sItemRemark}
                         ,new object[] { ParameterDirection.Input,OracleType.VarChar,"UPDATE_USERID",g_sUserID}
                         ,new object[] { ParameterDirection.Input,OracleType.DateTime,"UPDATE_TIME",dSysDate}
-                        ,new object[] { ParameterDirection.Input,OracleType.VarChar,"SEQID",sNow}
+                        ,new object[] { ParameterDirection.Input,OracleType.VarChar,"SEQID",sSeqID}
                         } ; 
                         dsTemp = ClientUtils.ExecuteSQL(sSQL, Params);
                     }
