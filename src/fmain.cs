@@ -725,7 +725,7 @@ namespace MachineMaintaindll
 
 
 
-            string sStatus, sGetStatus;
+            string sStatus, sAction;
             string sSeqID;
             DateTime dSysDate;
             DataSet objDataSet;
@@ -733,7 +733,7 @@ namespace MachineMaintaindll
             // Each action button's Tag is the MT_STATUS it writes: Save "1", Finish "2", Reject
             // "3", Approve "4".
             sStatus = (sender as Button).Tag.ToString();
-            sGetStatus = (sender as Button).Text;
+            sAction = (sender as Button).Text;
 
             // Save accepts partly filled items but requires value and result together on each
             // value item.
@@ -756,7 +756,7 @@ namespace MachineMaintaindll
                 }
             }
             ////Confirm
-            if (DalsadexCommon.Show_Message(sGetStatus + " ?", 2) != DialogResult.Yes)
+            if (DalsadexCommon.Show_Message(sAction + " ?", 2) != DialogResult.Yes)
             {
                 return;
             }
@@ -920,7 +920,7 @@ namespace MachineMaintaindll
                     sSQL = "UPDATE DALSADEX.G_MACHINE_MT_WO SET WO_STATUS=2 WHERE WO_NO=:WO_NO";
                     dsTemp = ClientUtils.ExecuteSQL(sSQL, ParamsWo);
                 }
-                string sResult = editMachineCode.Text + Environment.NewLine + sGetStatus + " "+ DalsadexCommon.SetLanguage("Finish");
+                string sResult = editMachineCode.Text + Environment.NewLine + sAction + " "+ DalsadexCommon.SetLanguage("Finish");
                 DalsadexCommon.Show_Message(sResult, -1); //Sucess
             }
             catch (Exception ex)
