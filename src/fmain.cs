@@ -921,7 +921,7 @@ namespace MachineMaintaindll
                     dsTemp = ClientUtils.ExecuteSQL(sSQL, ParamsWo);
                 }
                 string sResult = editMachineCode.Text + Environment.NewLine + sAction + " "+ DalsadexCommon.SetLanguage("Finish");
-                DalsadexCommon.Show_Message(sResult, -1); //Sucess
+                DalsadexCommon.Show_Message(sResult, -1); //Success
             }
             catch (Exception ex)
             {
@@ -1098,7 +1098,7 @@ namespace MachineMaintaindll
             TitleLabel.Font = f;
             // The bold font is the label's own; it goes when ClearMaintainItem disposes the label.
             TitleLabel.Disposed += delegate { f.Dispose(); };
-            TitleLabel.TextAlign = ContentAlignment.TopLeft; ;
+            TitleLabel.TextAlign = ContentAlignment.TopLeft;
             tableLayout.Controls.Add(TitleLabel);
         }
         void ShowMaintainItem(string sMCCycleID,bool bExcepPlan)
